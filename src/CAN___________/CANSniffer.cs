@@ -155,9 +155,9 @@ namespace CAN_расходомер
                         message.Append(src[11].ToString("X2"));
                         message.Append(src[12].ToString("X2"));
 
-                        // On little-endian hosts this gives pgn = src[1] * 256 + src[2]. For
-                        // example, src[1] = 0xFE and src[2] = 0xF2 give 0xFEF2.
-                        byte[] tmp = { src[2], src[1] };
+                        // The id is little-endian, so bytes 1 and 2 hold the PGN low byte first.
+                        // For example, id 0x18FEF200 gives src[1] = 0xF2, src[2] = 0xFE, 0xFEF2.
+                        byte[] tmp = { src[1], src[2] };
 
                         ushort pgn = BitConverter.ToUInt16(tmp, 0);
                         string description = FindParamsDescByPGN(pgn);

@@ -31,6 +31,7 @@ namespace CAN_расходомер
     /// Name is ignored, so entries with different names but the same layout compare equal.
     /// FindEquals and Exists rely on this to match by layout.
     /// </summary>
+    [System.Xml.Serialization.XmlInclude(typeof(J1939ExtParameter))]
     public class J1939Parameter
     {
         /// <summary>

@@ -233,7 +233,7 @@ namespace CAN_расходомер
             // must be removed at the same position as the grid row. The grid is made NotSortable
             // so those indexes keep matching.
             ExtParametersList.RemoveParameter(ParametersTableView.CurrentRow.Index);
-            ParametersTableView.Rows.Remove(ParametersTableView.SelectedRows[0]);
+            ParametersTable.Rows.RemoveAt(ParametersTableView.SelectedRows[0].Index);
         }
 
         private void btGetParameter_Click(object sender, EventArgs e)

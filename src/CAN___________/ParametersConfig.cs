@@ -64,6 +64,18 @@ namespace CAN_расходомер
             DialogResult = DialogResult.OK;
         }
 
+        private void btAdd_Click(object sender, EventArgs e)
+        {
+            ParametersTable.Rows.Add();
+            ParametersView.CurrentCell = ParametersView.Rows[ParametersView.Rows.Count - 1].Cells[0];
+        }
+
+        private void btDelete_Click(object sender, EventArgs e)
+        {
+            if (ParametersView.CurrentRow != null)
+                ((DataRowView)ParametersView.CurrentRow.DataBoundItem).Delete();
+        }
+
         private void ParametersView_DataError(object sender, DataGridViewDataErrorEventArgs e)
         {
             e.Cancel = true;

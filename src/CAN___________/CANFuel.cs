@@ -35,10 +35,10 @@ namespace CAN_расходомер
 
             ParametersTableView.DataError += ParametersTableView_DataError;
 
-            mbExit.Click += delegate { Dispose(); };
+            mbExit.Click += delegate { Close(); };
 
-            mbSetFlowmeterMode.Click += delegate { SetDeviceMode(DeviceMode.MODE_CAN_FLOWMETER); };
-            mbSetSnifferMode.Click += delegate { SetDeviceMode(DeviceMode.MODE_CAN_SNIFFER); };
+            mbSetFlowmeterMode.Click += delegate { SetDeviceModeFromMenu(DeviceMode.MODE_CAN_FLOWMETER); };
+            mbSetSnifferMode.Click += delegate { SetDeviceModeFromMenu(DeviceMode.MODE_CAN_SNIFFER); };
         }
 
         private void CANFuel_Load(object sender, EventArgs e)
@@ -549,6 +549,18 @@ namespace CAN_расходомер
             }
         }
 
+        private void SetDeviceModeFromMenu(DeviceMode mode)
+        {
+            try
+            {
+                SetDeviceMode(mode);
+            }
+            catch (Exception ex)
+            {
+                ShowSimpleNotification(ex.Message, MessageBoxIcon.Error);
+            }
+        }
+
         private DeviceMode GetCurrentMode()
         {
             Modbus dev = null;
@@ -645,6 +657,8 @@ namespace CAN_расходомер
                      };
             var frm = new CurrentsForm(ExtParametersList.ExtParameters, sp);
             frm.ShowDialog();
+            frm.Dispose();
+            sp.Dispose();
         }
 
         private void mbSniffer_Click(object sender, EventArgs e)

@@ -66,6 +66,7 @@ namespace CAN_расходомер
 
             if (dialog.ShowDialog() != System.Windows.Forms.DialogResult.OK)
             {
+                dialog.Dispose();
                 return;
             }
 
@@ -88,6 +89,7 @@ namespace CAN_расходомер
             finally
             {
                 if (writer != null) writer.Close();
+                dialog.Dispose();
             }
         }
 

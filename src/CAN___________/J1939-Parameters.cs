@@ -68,6 +68,9 @@ namespace CAN_расходомер
         /// <returns>Returns True if both are equal, else False</returns>
         public static bool operator ==(J1939Parameter p1, J1939Parameter p2)
         {
+            // A null operand is equal only to another null.
+            if ((object)p1 == null || (object)p2 == null)
+                return (object)p1 == (object)p2;
             // Coefficient and offset are compared as exact float values, with no tolerance.
             if ((p1.PGN == p2.PGN)
                 && (p1.ByteNum == p2.ByteNum)
@@ -196,6 +199,9 @@ namespace CAN_расходомер
         /// <returns>Returns True if both are equal, else False</returns>
         public static bool operator ==(J1939ExtParameter p1, J1939ExtParameter p2)
         {
+            // A null operand is equal only to another null.
+            if ((object)p1 == null || (object)p2 == null)
+                return (object)p1 == (object)p2;
             // This operator is used when both operands are typed as J1939ExtParameter. It compares
             // the same fields as the base, so ID and Timeout are ignored here too.
             if ((p1.PGN == p2.PGN)

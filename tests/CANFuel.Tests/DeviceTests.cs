@@ -71,8 +71,9 @@ namespace CANFuel.Tests
             {
                 var form = Start(h, d);
                 Harness.Click(form, "btRead_Click");
+                ((ToolStripMenuItem)Harness.Field(form, "mbSetSnifferMode")).PerformClick();
 
-                Assert.Equal(new[] { "Modbus - превышен интервал ожидания ответа" }, h.Messages);
+                Assert.Equal(new[] { "Modbus - превышен интервал ожидания ответа", "Modbus - превышен интервал ожидания ответа" }, h.Messages);
                 Assert.Equal("Версия: не поддерживается", Version(form));
             }
         }
@@ -86,22 +87,22 @@ namespace CANFuel.Tests
                 var form = Start(h, d);
                 Harness.Add(form, 0, 1);
                 Harness.Click(form, "btWrite_Click");
-                DataGridView readings = null;
+                float[] values = null;
                 h.Script = dialog =>
                 {
-                    readings = (DataGridView)Harness.Field(dialog, "CurrentsTableView");
+                    var readings = (DataGridView)Harness.Field(dialog, "CurrentsTableView");
                     Harness.Click(dialog, "btStartStop_Click");
                     Harness.WaitFor(() => Readings(readings).All(row => (float)row.Cells[3].Value > 0));
                     Harness.Click(dialog, "btStartStop_Click");
                     Harness.WaitFor(() => h.Messages.Count == 2);
+                    values = Readings(readings).Select(row => (float)row.Cells[2].Value).ToArray();
                     dialog.Close();
                 };
                 Harness.Click(form, "mbCurrentsRead_Click");
 
                 Assert.Equal(new[] { "Готово!", "Остановлено" }, h.Messages);
-                Assert.Equal(2, Readings(readings).Count());
-                foreach (DataGridViewRow row in Readings(readings))
-                    Assert.True((float)row.Cells[2].Value > 0);
+                Assert.Equal(2, values.Length);
+                Assert.All(values, value => Assert.True(value > 0));
 
                 Harness.Add(form, 2);
                 h.Script = dialog =>

@@ -119,6 +119,8 @@ namespace CANFuel.Tests
 
                 Assert.Equal(new[] { Database[1] + ";2;1000", Database[2] + ";3;1000", Database[3] + ";1;1000" }, Harness.Rows(form));
                 Assert.Equal(new[] { "Параметр уже добавлен", "Параметр не выбран" }, h.Messages);
+                var added = ((J1939ParametersList)Harness.Field(form, "ExtParametersList")).ExtParameters[0];
+                Assert.True(added != null && null != (J1939Parameter)added);
             }
         }
 
@@ -293,6 +295,7 @@ namespace CANFuel.Tests
                 Application.Run(form);
 
                 Assert.True(form.IsDisposed);
+                Assert.True(File.Exists("settings.xml"));
             }
         }
     }

@@ -45,7 +45,7 @@ namespace CAN_расходомер
             if (this.backgroundWorker.IsBusy)
             {
                 // The close is cancelled until the worker stops; the completion handler then
-                // disposes the form.
+                // closes the form.
                 this.ClosingRequest = e.Cancel = true;
                 this.backgroundWorker.CancelAsync();
             }
@@ -194,9 +194,9 @@ namespace CAN_расходомер
         {
             if (this.ClosingRequest == true)
             {
-                // The close was deferred while capturing, so the form is disposed once the worker
+                // The close was deferred while capturing, so the form is closed once the worker
                 // ends, without a message.
-                base.Dispose();
+                Close();
                 return;
             }
 

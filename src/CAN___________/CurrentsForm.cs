@@ -133,9 +133,9 @@ namespace CAN_расходомер
             }
             else
             {
-                // The close was deferred while the worker ran, so the form is disposed only now
+                // The close was deferred while the worker ran, so the form is closed only now
                 // that the worker has finished.
-                base.Dispose();
+                Close();
             }
         }
 
@@ -145,7 +145,7 @@ namespace CAN_расходомер
             {
                 this.ReadWorker.CancelAsync();
                 // Cancelling the close lets the worker stop first; the completion handler then
-                // disposes the form instead of showing a message.
+                // closes the form instead of showing a message.
                 this.FormClosingFlag = e.Cancel = true;
             }
         }

@@ -113,6 +113,16 @@ namespace CANFuel.Tests
                 };
                 Harness.Click(form, "mbCurrentsRead_Click");
                 Assert.Equal("Превышен интервал ожидания ответа", h.Messages[2]);
+
+                // Closed while polling: the window closes once polling stops.
+                h.Script = dialog =>
+                {
+                    Harness.Click(dialog, "btStartStop_Click");
+                    dialog.Close();
+                };
+                Harness.Click(form, "mbCurrentsRead_Click");
+                Assert.Equal(3, h.Messages.Count);
+                Assert.True(Harness.Enabled(form));
             }
         }
 
@@ -147,6 +157,19 @@ namespace CANFuel.Tests
                 Assert.Contains(lines, line => line.StartsWith("e18F004008") && line.EndsWith(" - Обороты двигателя"));
                 Assert.Contains(lines, line => line == line.Split(' ')[0] && line.StartsWith("e18FEF1008"));
                 Assert.Equal(lines, File.ReadAllLines(h.FileName));
+                Assert.Equal(0, d.Mode());
+
+                // Closed while capturing: the window closes once the capture stops.
+                h.Script = dialog =>
+                {
+                    var packets = (ListBox)Harness.Field(dialog, "lbPackets");
+                    Harness.Click(dialog, "btStartStop_Click");
+                    Harness.WaitFor(() => packets.Items.Count > 0);
+                    dialog.Close();
+                };
+                Harness.Click(form, "mbSniffer_Click");
+                Assert.Equal(new[] { "Остановлено" }, h.Messages);
+                Assert.True(Harness.Enabled(form));
                 Assert.Equal(0, d.Mode());
             }
         }

@@ -120,6 +120,17 @@ namespace CANFuel.Tests
             grid.EndEdit();
         }
 
+        /// <summary>
+        /// Whether the window takes input: Mono keeps the windows beneath a modal dialog disabled
+        /// in its own window record, not in Control.Enabled.
+        /// </summary>
+        public static bool Enabled(Form form)
+        {
+            Type hwnd = typeof(Form).Assembly.GetType("System.Windows.Forms.Hwnd");
+            object window = hwnd.GetMethod("ObjectFromHandle").Invoke(null, new object[] { form.Handle });
+            return (bool)hwnd.GetProperty("Enabled").GetValue(window);
+        }
+
         public static void Pump()
         {
             for (int i = 0; i < 5; i++)

@@ -40,6 +40,8 @@ namespace FlowmeterStub
             port.ReadTimeout = 100;
             port.WriteTimeout = 50;
             port.Open();
+            // Requests sent before the device was started were never heard by it
+            port.DiscardInBuffer();
 
             var frame = new List<byte>();
             while (true)

@@ -55,6 +55,8 @@ namespace CANFuel.Tests
 
                 var peer = new SerialPort(d.DevicePort) { ReadTimeout = 5000 };
                 peer.Open();
+                // The request of the silent call above still waits in the device's buffer
+                peer.DiscardInBuffer();
                 var answer = new Thread(() =>
                 {
                     var request = new byte[8];

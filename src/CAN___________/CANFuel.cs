@@ -361,7 +361,7 @@ namespace CAN_расходомер
                     throw new Exception("Размер таблицы параметров превышает максимальный");
                 // Each entry takes 16 bytes, so the table is at most 32*16 = 512 bytes; with
                 // 128-byte packets that is at most four reads.
-                int params_to_read = param_num*16;
+                int params_to_read = param_num*J1939ExtParameter.PARAM_BYTES_SIZE;
                 int pos = 0;
                 buf = new byte[params_to_read];
                 while (pos < params_to_read)

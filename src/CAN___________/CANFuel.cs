@@ -533,7 +533,7 @@ namespace CAN_расходомер
                     dev = ModbusAdapter.Create();
                 dev.OpenSerialPort();
                 // write to the current system mode register
-                dev.WriteSingleRegister(DEFAULT_TIMEOUT, (ushort) mode);
+                dev.WriteSingleRegister(1000, (ushort) mode);
                 SetCurrentModeChecked(mode);
             }
             catch
@@ -569,7 +569,7 @@ namespace CAN_расходомер
                 dev = ModbusAdapter.Create();
                 dev.OpenSerialPort();
                 // read input register - current system mode
-                var inp = dev.ReadInputRegisters(DEFAULT_TIMEOUT, 1);
+                var inp = dev.ReadInputRegisters(1000, 1);
                 var mode = (DeviceMode) inp.GetInpRegsUSHORT(0);
                 SetCurrentModeChecked(mode);
                 return mode;

@@ -334,7 +334,7 @@ namespace CAN_расходомер
             // Layout is [0..1] CRC16, [2] parameter count, then 16-byte blocks starting at 3 + i *
             // 16. For example, 2 parameters give 35 bytes. The count is stored as a byte, so it
             // wraps above 255.
-            byte[] buf = new byte[this.Count * J1939ExtParameter.PARAM_BYTES_SIZE + 3];
+            byte[] buf = new byte[this.Count * J1939ExtParameter.PARAM_BYTES_SIZE + LIST_EXTRA_BYTES];
             int i;
             UInt16 crc16;
 
@@ -342,7 +342,7 @@ namespace CAN_расходомер
             for (i = 0; i < this.Count; i++)
             {
                 Array.Copy(extParamsList[i].GetBytes(), 0, buf,
-                    (3 + (i * J1939ExtParameter.PARAM_BYTES_SIZE)), J1939ExtParameter.PARAM_BYTES_SIZE);
+                    (LIST_EXTRA_BYTES + (i * J1939ExtParameter.PARAM_BYTES_SIZE)), J1939ExtParameter.PARAM_BYTES_SIZE);
             }
 
             // The CRC covers the count byte and every block (from offset 2 to the end, seed

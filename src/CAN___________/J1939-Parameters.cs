@@ -385,9 +385,9 @@ namespace CAN_расходомер
         {
             // The wrapper's ID and Timeout do not take part in Equals, so this checks only whether
             // the same layout is already queued.
-            int isEx = extParamsList.IndexOf(new J1939ExtParameter(par));
+            int index = extParamsList.IndexOf(new J1939ExtParameter(par));
 
-            if (isEx == -1)
+            if (index == -1)
                 return false;
             else
                 return true;

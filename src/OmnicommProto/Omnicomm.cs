@@ -109,16 +109,16 @@ namespace OmnicommProto
                 try
                 {
                     int bytesToRead = src.Length;
-                    int temp = 0;
+                    int offset = 0;
                     // Read can return fewer bytes than asked for, so the loop runs until the full
                     // fixed reply length is in. Any read failure, a timeout included, is reported
                     // as a timeout.
                     while (bytesToRead > 0)
                     {
-                        int tmp = port.Read(src, temp, bytesToRead);
+                        int read = port.Read(src, offset, bytesToRead);
 
-                        temp += tmp;
-                        bytesToRead -= tmp;
+                        offset += read;
+                        bytesToRead -= read;
                     }
                 }
                 catch
@@ -171,13 +171,13 @@ namespace OmnicommProto
                 try
                 {
                     int bytesToRead = src.Length;
-                    int temp = 0;
+                    int offset = 0;
                     while (bytesToRead > 0)
                     {
-                        int tmp = port.Read(src, temp, bytesToRead);
+                        int read = port.Read(src, offset, bytesToRead);
 
-                        temp += tmp;
-                        bytesToRead -= tmp;
+                        offset += read;
+                        bytesToRead -= read;
                     }
                 }
                 catch

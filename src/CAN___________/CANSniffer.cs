@@ -159,9 +159,7 @@ namespace CAN_расходомер
 
                         // The id is little-endian, so bytes 1 and 2 hold the PGN low byte first.
                         // For example, id 0x18FEF200 gives src[1] = 0xF2, src[2] = 0xFE, 0xFEF2.
-                        byte[] tmp = { src[1], src[2] };
-
-                        ushort pgn = BitConverter.ToUInt16(tmp, 0);
+                        ushort pgn = BitConverter.ToUInt16(src, 1);
                         string description = FindParamsDescByPGN(pgn);
 
                         if (description != null)

@@ -47,8 +47,7 @@ namespace CAN_расходомер
             {
                 // Rows are added in array order, so row index equals array index; the worker and
                 // SetValue rely on this.
-                object[] val = { param.Name, param.ID, (float)0, (float)0 };
-                this.CurrentsTableView.Rows.Add(val);
+                this.CurrentsTableView.Rows.Add(param.Name, param.ID, (float)0, (float)0);
             }
 
             this.btExit.Click += delegate(object s, EventArgs e) { Close(); };
